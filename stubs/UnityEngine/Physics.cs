@@ -1,4 +1,7 @@
-// Stand-in of the engine: plain physics (gravity, forces and torques integrated once per step).
+// Stand-in of the engine: plain physics (gravity, forces and torques integrated once per step), box contacts and
+// raycasts against axis-aligned boxes, no collision response.
+using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -65,10 +68,89 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		// The nearest box, triggers too, that does not hold the ray's origin.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit)
 		{
 			hit = new RaycastHit();
+			float nearest = float.MaxValue;
+			foreach (BoxCollider box in Engine.components.OfType<BoxCollider>())
+			{
+				Bounds b = box.bounds;
+				float near = 0, far = float.MaxValue;
+				bool inside = true;
+				for (int axis = 0; axis < 3; axis++)
+				{
+					float min = b.center[axis] - b.extents[axis], max = b.center[axis] + b.extents[axis];
+					inside &= origin[axis] >= min && origin[axis] <= max;
+					if (direction[axis] == 0)
+					{
+						if (origin[axis] < min || origin[axis] > max)
+							far = -1;
+						continue;
+					}
+					float t1 = (min - origin[axis]) / direction[axis], t2 = (max - origin[axis]) / direction[axis];
+					near = MathF.Max(near, MathF.Min(t1, t2));
+					far = MathF.Min(far, MathF.Max(t1, t2));
+				}
+				if (inside || near > far || near >= nearest)
+					continue;
+				nearest = near;
+				hit.point = origin + direction * near;
+				hit.collider = box;
+			}
+			return hit.collider != null;
+		}
+
+		static bool HasBody(Collider c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent)
+				if (t.GetComponent<Rigidbody>() != null)
+					return true;
 			return false;
+		}
+
+		static bool Overlap(Bounds a, Bounds b)
+		{
+			for (int axis = 0; axis < 3; axis++)
+				if (MathF.Abs(a.center[axis] - b.center[axis]) >= a.extents[axis] + b.extents[axis])
+					return false;
+			return true;
+		}
+
+		static void Touch(Collider receiver, Collider other)
+		{
+			string message = receiver.isTrigger ? "OnTriggerStay" : "OnCollisionEnter";
+			object value = receiver.isTrigger ? other : new Collision { contacts = new[] { new ContactPoint { thisCollider = receiver } } };
+			Engine.SendToObjects(new[] { receiver.gameObject }, message, value, SendMessageOptions.DontRequireReceiver);
+		}
+
+		// A pair with a body that starts to overlap gets OnCollisionEnter on both sides; a trigger gets OnTriggerStay every step.
+		static void Contacts()
+		{
+			List<BoxCollider> boxes = Engine.components.OfType<BoxCollider>().ToList();
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < boxes.Count; i++)
+				for (int j = i + 1; j < boxes.Count; j++)
+				{
+					Collider a = boxes[i], b = boxes[j];
+					if (!a.alive || !b.alive || !(HasBody(a) || HasBody(b)) || !Overlap(a.bounds, b.bounds))
+						continue;
+					if (a.isTrigger || b.isTrigger)
+					{
+						if (a.isTrigger)
+							Touch(a, b);
+						if (b.isTrigger)
+							Touch(b, a);
+					}
+					else if (now.Add((a, b)) && !touching.Contains((a, b)))
+					{
+						Touch(a, b);
+						Touch(b, a);
+					}
+				}
+			touching = now;
 		}
 
 		internal static void Step(float dt)
@@ -84,6 +166,7 @@ namespace UnityEngine
 				body.force = Vector3.zero;
 				body.torque = Vector3.zero;
 			}
+			Contacts();
 		}
 	}
 }
