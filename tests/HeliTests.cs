@@ -14,11 +14,6 @@ public class HeliTests
 		}
 	}
 
-	static T On<T>(string name) where T : Component
-	{
-		return GameObject.Find(name).transform.GetComponent<T>();
-	}
-
 	[Fact]
 	public void ThrustLiftsTheHelicopterWithDustStatusControlsAndCamera()
 	{
@@ -28,10 +23,10 @@ public class HeliTests
 		Play.Frames(50);
 		float height = heli.transform.position.y;
 		Assert.True(height > 10);
-		Assert.True(On<ParticleEmitter>("dust").emitted > 0);
-		float shown = float.Parse(Regex.Match(On<GUIText>("status").text, @"ground altitude=([\d.]+)m").Groups[1].Value);
+		Assert.True(Play.On<ParticleEmitter>("dust").emitted > 0);
+		float shown = float.Parse(Regex.Match(Play.On<GUIText>("status").text, @"ground altitude=([\d.]+)m").Groups[1].Value);
 		Assert.InRange(shown, height - 1, height);
-		Assert.StartsWith("Use arrow keys", On<GUIText>("controls").text);
+		Assert.StartsWith("Use arrow keys", Play.On<GUIText>("controls").text);
 		Assert.Equal(height + 15, Camera.main.transform.position.y, 1);
 	}
 
@@ -58,7 +53,7 @@ public class HeliTests
 		Engine.axes["Thrust"] = 1;
 		Play.Frames(20);
 		Assert.Equal(0, heli.audio.volume);
-		Assert.Equal(0, On<MeshRenderer>("rotor").material.colors["_BlurColor"].a);
+		Assert.Equal(0, Play.On<MeshRenderer>("rotor").material.colors["_BlurColor"].a);
 		Assert.True(heli.rigidbody.velocity.y < 0);
 	}
 
@@ -66,7 +61,7 @@ public class HeliTests
 	public void FlyingOverTheWaterLeavesFoamThatFadesAway()
 	{
 		Play.Start("heli");
-		Mesh mesh = On<MeshFilter>("water").mesh;
+		Mesh mesh = Play.On<MeshFilter>("water").mesh;
 		Engine.axes["Thrust"] = 0.3f;
 		Play.Frames(10);
 		Engine.axes["Thrust"] = 0;

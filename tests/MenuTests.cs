@@ -30,7 +30,7 @@ public class MenuTests
 		Assert.Contains("play menuMusic", Play.output.ToString());
 		Play.Press("muteButton");
 		Assert.True(AudioListener.pause);
-		Assert.Equal("soundOff", GameObject.Find("muteButton").transform.GetComponent<GUITexture>().texture.name);
+		Assert.Equal("soundOff", Play.On<GUITexture>("muteButton").texture.name);
 		Play.Press("muteButton");
 		Assert.False(AudioListener.pause);
 	}

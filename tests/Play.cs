@@ -47,6 +47,11 @@ static class Play
 		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 	}
 
+	public static T On<T>(string name) where T : Component
+	{
+		return GameObject.Find(name).transform.GetComponent<T>();
+	}
+
 	public static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++)
