@@ -106,6 +106,8 @@ public class GameHud : MonoBehaviour
 	
 	public void shutVolume()
 	{
+		gameGlobals = ((GameGlobals)(UnityEngine.Object.FindObjectOfType(typeof(GameGlobals))));
+		gameController = ((GameController)(UnityEngine.Object.FindObjectOfType(typeof(GameController))));
 		if (gameGlobals.gGameMuted)
 		{
 			AudioListener.pause = true;

@@ -16,7 +16,7 @@ public class GameOverScript : MonoBehaviour
 		WWWForm form = new WWWForm();
 		form.AddField("ms", m_s);
 		form.AddField("md", m_d);
-		string URLScoreSave = "http://www.arcadesite.example/games/realstuntpilot/realstuntpilot_score_saver.jsp";
+		string URLScoreSave = "http://www.arcadesite.example/games/realpilottrainer/realpilottrainer_score_saver.jsp";
 		WWW www = new WWW(URLScoreSave, form);
 	}
 	

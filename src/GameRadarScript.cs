@@ -73,7 +73,7 @@ public class GameRadarScript : MonoBehaviour
 					Vector3 relativePos = plane.transform.InverseTransformPoint(mTPos);
 					float angleY = Mathf.Atan2(relativePos.x, relativePos.z) * Mathf.Rad2Deg;
 					float angleX = Mathf.Atan2(relativePos.y, relativePos.z) * Mathf.Rad2Deg;
-					if (relativePos.z > 0 && Mathf.Abs(angleY) < 30 && Mathf.Abs(angleX) < 30)
+					if (!gameController.ringlist[RuntimeServices.NormalizeArrayIndex(gameController.ringlist, i)].isPassed && relativePos.z > 0 && Mathf.Abs(angleY) < 30 && Mathf.Abs(angleX) < 30)
 					{
 						isRadarToDraw = false;
 						break;

@@ -68,6 +68,10 @@ public class GameStartMenu : MonoBehaviour
 			if (www1.isDone)
 			{
 				string[] Splitter = www1.data.Split(new char[]{char.Parse("|")});
+				if (Splitter.Length < 3)
+				{
+					return;
+				}
 				gameGlobals.gMemberId = Splitter[1];
 				gameGlobals.gUsername = Splitter[2];
 				labelUsername = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, gameGlobals.gUsername);

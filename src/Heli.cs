@@ -74,7 +74,7 @@ public class Heli : MonoBehaviour
     public void Start()
     {
         //destroy "spoofed" builtin rigidbody and replace with a custom one
-        if (rigidbody) Destroy(rigidbody);
+        if (rigidbody) DestroyImmediate(rigidbody);
         // Must be re-added before the lines below, which configure the new Rigidbody.
         gameObject.AddComponent(typeof (Rigidbody));
         rigidbody.mass = mass;

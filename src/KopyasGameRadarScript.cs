@@ -93,8 +93,8 @@ public class KopyasGameRadarScript : MonoBehaviour
 		}
 		else // ara gemiyi gecmis, gemi ara noktasina gidiyor
 		{
-			// The target is behind the plane, so the arrow is always placed on an edge, with its
-			// angle offset to point backward.
+			// The target is behind the plane, so the arrow is always placed on an edge; on the top
+			// or bottom edge its angle is offset to point backward.
 			if (Mathf.Abs(vertAngle) > Mathf.Abs(horzAngle))
 			{
 				this.currentPosX = (int) (320 + Mathf.Clamp(3*horzAngle, -220, 220));
@@ -108,12 +108,17 @@ public class KopyasGameRadarScript : MonoBehaviour
 			else
 			{
 				this.currentPosY = (int) (240 - Mathf.Clamp(3*vertAngle, -140, 140));
-				this.radarImageAngle = 45*(Mathf.Clamp(3*vertAngle, -140, 140)/220f) + 45;
 				
 				if (horzAngle > 0)
+				{
 					this.currentPosX = 320 + 220;
+					this.radarImageAngle = 45*(Mathf.Clamp(3*vertAngle, -140, 140)/140f)*-1 + 90;
+				}
 				else
+				{
 					this.currentPosX = 320 - 220;
+					this.radarImageAngle = 45*(Mathf.Clamp(3*vertAngle, -140, 140)/140f) - 90;
+				}
 			}
 			
 			Debug.Log("arkada " + this.radarImageAngle);

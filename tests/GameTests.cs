@@ -71,6 +71,16 @@ public class GameTests
 	}
 
 	[Fact]
+	public void TheGameStartsWhateverStartRunsFirst()
+	{
+		Play.Start("startScene");
+		Play.Click("PLAY");
+		Play.Find<GameHud>().enabled = false;
+		Engine.Frame();
+		Assert.Equal(6, Play.Find<GameController>().can);
+	}
+
+	[Fact]
 	public void SixCrashesShowGameOverAndLoadTheGameOverScene()
 	{
 		GameController controller = Play.StartGame();
@@ -151,6 +161,15 @@ public class GameTests
 		Engine.Frame();
 		Assert.Equal(100, Play.Image("centreArrow").rect.x);
 		Assert.Equal(-90, Play.Image("centreArrow").angle, 0);
+		plane.rotation = Quaternion.identity;
+		plane.position = new Vector3(-10, 200, 1100);
+		Engine.Frame();
+		Assert.Equal(540, Play.Image("centreArrow").rect.x);
+		Assert.Equal(135, Play.Image("centreArrow").angle, 0);
+		plane.position = new Vector3(10, 200, 1100);
+		Engine.Frame();
+		Assert.Equal(100, Play.Image("centreArrow").rect.x);
+		Assert.Equal(-135, Play.Image("centreArrow").angle, 0);
 	}
 
 	[Fact]

@@ -10,6 +10,10 @@ public class MenuTests
 		Engine.Frame();
 		Assert.Equal("pilot", Play.At(170, 190).text);
 		Assert.Equal("42", Play.Find<GameGlobals>().gMemberId);
+		Play.Find<GameGlobals>().gMemberId = string.Empty;
+		Play.Find<GameStartMenu>().www1 = new WWW("http://www.arcadesite.example/missing.jsp");
+		Engine.Frame();
+		Assert.DoesNotContain("Exception", Play.log.ToString());
 	}
 
 	[Fact]
@@ -58,7 +62,7 @@ public class MenuTests
 		globals.gMyTime = 99;
 		Application.LoadLevel("gameOverScene");
 		Play.Frames(2);
-		Assert.Contains("score realstuntpilot md=42 ms=7", Play.Posts);
+		Assert.Contains("score realpilottrainer md=42 ms=7", Play.Posts);
 		Assert.Equal("7", Play.At(131, 186).text);
 		Assert.Equal("99", Play.At(245, 186).text);
 		Play.Click("SCORES");

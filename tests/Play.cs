@@ -15,6 +15,7 @@ using Xunit;
 static class Play
 {
 	public static StringWriter output;
+	public static StringWriter log;
 	static readonly StringWriter site = new StringWriter();
 	static int postsFrom;
 
@@ -37,6 +38,7 @@ static class Play
 		Scenes.Register();
 		output = new StringWriter();
 		Console.SetOut(output);
+		Console.SetError(log = new StringWriter());
 		postsFrom = site.ToString().Length;
 		Engine.Load(scene);
 		Engine.Frame();

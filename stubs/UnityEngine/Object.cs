@@ -20,6 +20,11 @@ namespace UnityEngine
 			Engine.Destroy(o);
 		}
 
+		public static void DestroyImmediate(Object o)
+		{
+			Engine.Destroy(o);
+		}
+
 		public static void DontDestroyOnLoad(Object o)
 		{
 			(o as GameObject ?? ((Component)o).gameObject).kept = true;
