@@ -44,7 +44,7 @@ public class GameController : MonoBehaviour
 	
 	public void playBackGroundSound()
 	{
-		if (!((bool)sourceBack))
+		if (!sourceBack)
 		{
 			sourceBack = PlayAudioClip(backgroundSes, transform.position, 1f);
 		}
@@ -121,7 +121,7 @@ public class GameController : MonoBehaviour
 				{
 					second = 3;
 				}
-				if (Time.time - ((Single)glevelPassedTime) - second > 6)
+				if (Time.time - glevelPassedTime - second > 6)
 				{
 					gameGlobals.gMyScore = level;
 					gameGlobals.gMyTime = (int)Time.time;
@@ -146,7 +146,7 @@ public class GameController : MonoBehaviour
 		}
 		if (gPlaneCrashed)
 		{
-			if (Time.time - ((Single)gPlaneCrashTime) > 8)
+			if (Time.time - gPlaneCrashTime > 8)
 			{
 				if (can > 0)
 				{

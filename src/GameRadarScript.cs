@@ -103,12 +103,12 @@ public class GameRadarScript : MonoBehaviour
 					currentPosX = (int)(320 + Mathf.Clamp(3 * angleY, -220, 220));
 					if (angleX > 0)
 					{
-						currentPosY = Convert.ToInt32(240 - 140);
+						currentPosY = 240 - 140;
 						radarImageAngle = 45 * (Mathf.Clamp(3 * angleY, -220, 220) / 220);
 					}
 					else
 					{
-						currentPosY = Convert.ToInt32(240 + 140);
+						currentPosY = 240 + 140;
 						radarImageAngle = 45 * -1 * (Mathf.Clamp(3 * angleY, -220, 220) / 220) - 180;
 					}
 				}
@@ -117,12 +117,12 @@ public class GameRadarScript : MonoBehaviour
 					currentPosY = (int)(240 - Mathf.Clamp(3 * angleX, -140, 140));
 					if (angleY > 0)
 					{
-						currentPosX = Convert.ToInt32(320 + 220);
+						currentPosX = 320 + 220;
 						radarImageAngle = 45 * (Mathf.Clamp(3 * angleX, -140, 140) / 140) * -1 + 90;
 					}
 					else
 					{
-						currentPosX = Convert.ToInt32(320 - 220);
+						currentPosX = 320 - 220;
 						radarImageAngle = 45 * (Mathf.Clamp(3 * angleX, -140, 140) / 140) - 90;
 					}
 				}
@@ -140,12 +140,12 @@ public class GameRadarScript : MonoBehaviour
 				currentPosX = (int)(320 + Mathf.Clamp(3 * angleY, -220, 220));
 				if (angleX > 0)
 				{
-					currentPosY = Convert.ToInt32(240 - 140);
+					currentPosY = 240 - 140;
 					radarImageAngle = 45 * (Mathf.Clamp(3 * angleY, -220, 220) / 220);
 				}
 				else
 				{
-					currentPosY = Convert.ToInt32(240 + 140);
+					currentPosY = 240 + 140;
 					radarImageAngle = 45 * -1 * (Mathf.Clamp(3 * angleY, -220, 220) / 220) - 180;
 				}
 			}
@@ -154,12 +154,12 @@ public class GameRadarScript : MonoBehaviour
 				currentPosY = (int)(240 - Mathf.Clamp(3 * angleX, -140, 140));
 				if (angleY > 0)
 				{
-					currentPosX = Convert.ToInt32(320 + 220);
+					currentPosX = 320 + 220;
 					radarImageAngle = 45 * (Mathf.Clamp(3 * angleX, -140, 140) / 140) * -1 + 90;
 				}
 				else
 				{
-					currentPosX = Convert.ToInt32(320 - 220);
+					currentPosX = 320 - 220;
 					radarImageAngle = 45 * (Mathf.Clamp(3 * angleX, -140, 140) / 140) - 90;
 				}
 			}

@@ -23,7 +23,7 @@ public class GameStartMenu : MonoBehaviour
 		styleState.textColor = new Color(255, 255, 255);
 		style.normal = styleState;
 		gameGlobals = ((GameGlobals)(UnityEngine.Object.FindObjectOfType(typeof(GameGlobals))));
-		if (gameGlobals.gMemberId == null || gameGlobals.gMemberId == (string)string.Empty)
+		if (gameGlobals.gMemberId == null || gameGlobals.gMemberId == string.Empty)
 		{
 			www1 = new WWW(userNameUrl);
 		}
@@ -63,11 +63,11 @@ public class GameStartMenu : MonoBehaviour
 	
 	public void Update()
 	{
-		if (gameGlobals.gMemberId == null || gameGlobals.gMemberId == (string)string.Empty)
+		if (gameGlobals.gMemberId == null || gameGlobals.gMemberId == string.Empty)
 		{
 			if (www1.isDone)
 			{
-				string[] Splitter = www1.data.Split(new char[]{char.Parse("|")});
+				string[] Splitter = www1.data.Split('|');
 				if (Splitter.Length < 3)
 				{
 					return;

@@ -36,7 +36,7 @@ public class Heli : MonoBehaviour
     private float rotorPitch;
     private float rotorVolume;
     
-    private object mainRotorOriginalRotation;
+    private Quaternion mainRotorOriginalRotation;
     private float mainRotorSpin;
     
     public void GetStatus(GUIText gui)
@@ -147,10 +147,7 @@ public class Heli : MonoBehaviour
             //add spume!
             if (hit.collider.GetComponent<WaterSpume>() != null)
             {
-                (hit.collider
-                    .GetComponent(typeof(WaterSpume)) as
-                 WaterSpume)
-                    .AddFoamParticles(groundEffectPoint, transform.right*10 + transform.right*10, 0.7f*(groundEffecting*(0.3f + 0.7f*rotorPower)));
+                hit.collider.GetComponent<WaterSpume>().AddFoamParticles(groundEffectPoint, transform.right*10 + transform.right*10, 0.7f*(groundEffecting*(0.3f + 0.7f*rotorPower)));
             }
         }
 
@@ -229,7 +226,7 @@ public class Heli : MonoBehaviour
             mainRotorSpin = Mathf.Repeat(mainRotorSpin + deltaspin, 360);
 
             //apply rotor turning, its just cosmetics
-            mainRotor.transform.localRotation = Quaternion.Euler(0, mainRotorSpin, 0) * (Quaternion)mainRotorOriginalRotation;
+            mainRotor.transform.localRotation = Quaternion.Euler(0, mainRotorSpin, 0) * mainRotorOriginalRotation;
 
             //set blur from RotorRotate script   
             mainRotor.renderer.material.SetColor("_BlurColor", new Color(1, 1, 1, rotorPitch));
