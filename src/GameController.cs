@@ -209,7 +209,7 @@ public class GameController : MonoBehaviour
 		form.AddField("md", m_d);
 		form.AddField("mt", m_t);
 		string URLScoreSave = "http://www.arcadesite.example/games/realpilottrainer/realpilottrainer_score_saver.jsp";
-		WWW w = new WWW(URLScoreSave, form);
+		new WWW(URLScoreSave, form);
 	}
 	
 	public void Main()

@@ -49,7 +49,6 @@ public class GameHud : MonoBehaviour
 		gameGlobals = ((GameGlobals)(UnityEngine.Object.FindObjectOfType(typeof(GameGlobals))));
 		gameController = ((GameController)(UnityEngine.Object.FindObjectOfType(typeof(GameController))));
 		startTime = Time.time;
-		gameController = ((GameController)(UnityEngine.Object.FindObjectOfType(typeof(GameController))));
 		styleWhite = new GUIStyle();
 		styleWhite.fixedWidth = 200;
 		styleWhite.fixedHeight = 200;

@@ -17,7 +17,7 @@ public class GameOverScript : MonoBehaviour
 		form.AddField("ms", m_s);
 		form.AddField("md", m_d);
 		string URLScoreSave = "http://www.arcadesite.example/games/realpilottrainer/realpilottrainer_score_saver.jsp";
-		WWW www = new WWW(URLScoreSave, form);
+		new WWW(URLScoreSave, form);
 	}
 	
 	public void OnGUI()

@@ -15,7 +15,6 @@ public class GameStartSceneBackMusicScript : MonoBehaviour
 
 	public AudioClip backgroundSes;
 
-	//	FIELDS
 	public AudioSource sourceBack;
 
 	public GameGlobals gameGlobals;
@@ -34,7 +33,7 @@ public class GameStartSceneBackMusicScript : MonoBehaviour
 
 	public void  playBackGroundSound()
 	{
-		if (!(this.sourceBack != null))
+		if (this.sourceBack == null)
 		{
 		    sourceBack = PlayAudioClip(this.backgroundSes, base.transform.position, 1.0F);
 		}
@@ -46,10 +45,8 @@ public class GameStartSceneBackMusicScript : MonoBehaviour
 	/// </summary>
 	public AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
 	{
-	    GameObject obj;
-	
 	    // Create a new game object.
-	    obj = new GameObject("One shot audio");
+	    GameObject obj = new GameObject("One shot audio");
 	
 	    // Set the new object's position to the position we passed through.
 	    obj.transform.position = position;

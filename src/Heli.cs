@@ -107,7 +107,7 @@ public class Heli : MonoBehaviour
         float groundEffecting = 0;
 
         //raycast for ground below
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
         if (Physics.Raycast(transform.position, Vector3.down, out hit))
         {
             // This becomes the height above the hit point; with no hit it keeps the raw world y

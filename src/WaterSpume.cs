@@ -43,8 +43,7 @@ public class WaterSpume : MonoBehaviour
 	
 	public virtual void  Start()
 	{
-		var triggerCollider = this.collider;
-		triggerCollider.isTrigger = true;
+		this.collider.isTrigger = true;
 		foam = new FoamParticle[maxParticles];
 		for(var i = 0;i < maxParticles;i ++)
 		{
@@ -71,8 +70,7 @@ public class WaterSpume : MonoBehaviour
 			intensity *= elen;
 		}
 		float cnt = intensity * elen * Time.deltaTime * 50.0f;
-		var flr = 0;
-		flr = (int) Mathf.Floor(cnt);
+		var flr = (int) Mathf.Floor(cnt);
 		// The fractional part becomes a chance of one extra particle, so low rates still produce
 		// foam over time.
 		flr += ((cnt - flr) > UnityEngine.Random.value) ? 1 : 0;
