@@ -72,7 +72,7 @@ public class GameHud : MonoBehaviour
 	public void OnGUI()
 	{
 		GUI.skin = guiSkin;
-		DrawImageBottomRightAligned(gameConsoleImage);
+		DrawImageTopLeftAligned(gameConsoleImage);
 		GUI.Label(new Rect(335, 24, 100, 100), gameController.strLevel, styleBlack);
 		GUI.Label(new Rect(334, 23, 100, 100), gameController.strLevel, styleWhite);
 		GUI.Label(new Rect(457, 24, 100, 100), gameController.strCan, styleBlack);
@@ -118,7 +118,7 @@ public class GameHud : MonoBehaviour
 		}
 	}
 	
-	public void DrawImageBottomRightAligned(Texture2D image)
+	public void DrawImageTopLeftAligned(Texture2D image)
 	{
 		GUI.Label(new Rect(-5, -3, image.width, image.height), image);
 	}

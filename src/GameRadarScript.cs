@@ -69,8 +69,8 @@ public class GameRadarScript : MonoBehaviour
 						isRadarToDraw = true;
 						center = gameController.ringlist[RuntimeServices.NormalizeArrayIndex(gameController.ringlist, i)].gameObject;
 					}
-					Vector3 mTPos = gameController.ringlist[RuntimeServices.NormalizeArrayIndex(gameController.ringlist, i)].transform.position;
-					Vector3 relativePos = plane.transform.InverseTransformPoint(mTPos);
+					Vector3 ringPos = gameController.ringlist[RuntimeServices.NormalizeArrayIndex(gameController.ringlist, i)].transform.position;
+					Vector3 relativePos = plane.transform.InverseTransformPoint(ringPos);
 					float angleY = Mathf.Atan2(relativePos.x, relativePos.z) * Mathf.Rad2Deg;
 					float angleX = Mathf.Atan2(relativePos.y, relativePos.z) * Mathf.Rad2Deg;
 					if (!gameController.ringlist[RuntimeServices.NormalizeArrayIndex(gameController.ringlist, i)].isPassed && relativePos.z > 0 && Mathf.Abs(angleY) < 30 && Mathf.Abs(angleX) < 30)

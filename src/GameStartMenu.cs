@@ -67,13 +67,13 @@ public class GameStartMenu : MonoBehaviour
 		{
 			if (www1.isDone)
 			{
-				string[] Splitter = www1.data.Split('|');
-				if (Splitter.Length < 3)
+				string[] parts = www1.data.Split('|');
+				if (parts.Length < 3)
 				{
 					return;
 				}
-				gameGlobals.gMemberId = Splitter[1];
-				gameGlobals.gUsername = Splitter[2];
+				gameGlobals.gMemberId = parts[1];
+				gameGlobals.gUsername = parts[2];
 				labelUsername = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, gameGlobals.gUsername);
 			}
 		}

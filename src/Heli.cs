@@ -169,38 +169,38 @@ public class Heli : MonoBehaviour
 
 
         //throttle control
-        var velocityY = groundHeight + 2*rigidbody.velocity.y;
+        var predictedHeight = groundHeight + 2*rigidbody.velocity.y;
         // The altitude error is clamped to ±0.5 around a 0.5 baseline, so the target rotor power
         // stays within 0 to 1; e.g. 3 m below target gives 1.0, 3 m above gives 0.
-        var velocityYOptimal = 0.5f + Mathf.Clamp(targetHeight - velocityY, -0.5f*1, 0.5f*1);
+        var targetRotorPower = 0.5f + Mathf.Clamp(targetHeight - predictedHeight, -0.5f*1, 0.5f*1);
 
         // Smooths rotor power towards its target so lift ramps instead of stepping; at 50 Hz the
         // factor is 0.4 per step.
-        rotorPower = Mathf.Lerp(rotorPower, velocityYOptimal, Time.deltaTime*20);
+        rotorPower = Mathf.Lerp(rotorPower, targetRotorPower, Time.deltaTime*20);
         // Near the ground lift is scaled up to three times at zero height, falling to normal at
         // groundEffectHeight.
         rigidbody.AddForce(transform.up*engineForce*(1 + 2*groundEffecting)*rotorPower);
 
 
         //front/back control, if speed exceeds max tilt speed, the controls start to decontrol
-        var maxControlledAngle = Mathf.Asin(transform.forward.y);
+        var pitchAngle = Mathf.Asin(transform.forward.y);
         // Tilt control fades as the nose approaches vertical in the commanded direction: at a 45°
         // nose-down pitch while pushing forward, Asin gives -π/4, so control drops to 0.5, and at
         // 90° it drops to 0.
-        var maxTiltControl = 1 - Mathf.Clamp01((maxControlledAngle*-1*Mathf.Sign(turningForward)/(90*Mathf.Deg2Rad)));
+        var maxTiltControl = 1 - Mathf.Clamp01((pitchAngle*-1*Mathf.Sign(turningForward)/(90*Mathf.Deg2Rad)));
 
         //pitch forwards
         rigidbody.AddTorque(transform.right*turningTorques.x*turningForward*maxTiltControl);
 
         //recenter pitch
-        rigidbody.AddTorque(transform.right*pitchRecenterTorque*turningTorques.x*maxControlledAngle);
+        rigidbody.AddTorque(transform.right*pitchRecenterTorque*turningTorques.x*pitchAngle);
 
         //roll
-        rigidbody.AddTorque(-transform.forward*turningTorques.z*turningRight*Mathf.Abs(maxControlledAngle));
+        rigidbody.AddTorque(-transform.forward*turningTorques.z*turningRight*Mathf.Abs(pitchAngle));
 
         // recenter roll
-        var maxControlledAngle2 = Mathf.Asin(transform.right.y);
-        rigidbody.AddTorque(-transform.forward*rollRecenterTorque*turningTorques.z*maxControlledAngle2);
+        var rollAngle = Mathf.Asin(transform.right.y);
+        rigidbody.AddTorque(-transform.forward*rollRecenterTorque*turningTorques.z*rollAngle);
 
         //turn
         rigidbody.AddTorque(transform.up*turningTorques.y*turningRight);

@@ -23,7 +23,7 @@ public class Ring : MonoBehaviour
     MeshRenderer ring;
     MeshRenderer ringstar;
     MeshRenderer takoz1, takoz2;
-    MeshCollider ringRigidBody;
+    MeshCollider ringCollider;
     
     Transform takoz1Transform;
     Transform takoz2Transform;
@@ -46,8 +46,8 @@ public class Ring : MonoBehaviour
         this.takoz1 = (MeshRenderer) this.transform.Find("takoz1").GetComponent(typeof(MeshRenderer));
         this.takoz2 = (MeshRenderer) this.transform.Find("takoz2").GetComponent(typeof(MeshRenderer));
 
-        // colliders or rigidbodies
-        this.ringRigidBody = (MeshCollider) this.transform.Find("ring").GetComponent(typeof(MeshCollider));
+        // colliders
+        this.ringCollider = (MeshCollider) this.transform.Find("ring").GetComponent(typeof(MeshCollider));
 
         // transforms
         this.takoz1Transform = this.transform.Find("takoz1");
@@ -65,7 +65,7 @@ public class Ring : MonoBehaviour
         this.takoz2.enabled = false;
         // A solid collider while the ring is active; SetInactive turns it into a trigger so the
         // plane flies through.
-        this.ringRigidBody.isTrigger = false;
+        this.ringCollider.isTrigger = false;
     }
 
     public virtual void SetInactive()
@@ -77,7 +77,7 @@ public class Ring : MonoBehaviour
         this.ringstar.enabled = false;
         this.takoz1.enabled = false;
         this.takoz2.enabled = false;
-        this.ringRigidBody.isTrigger = true;     
+        this.ringCollider.isTrigger = true;     
     }
 
     public virtual void SetPassed()

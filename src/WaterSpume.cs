@@ -180,14 +180,14 @@ public class WaterSpume : MonoBehaviour
 
 	public virtual void  OnTriggerStay(System.Object other)
 	{
-		Rigidbody cm = GetComponentRigidBody(other);
+		Rigidbody otherRigidbody = GetComponentRigidBody(other);
 		
-		if(cm != null)
+		if(otherRigidbody != null)
 		{
 			Collider otherCollider = (Collider) other;
 			// A speed of 20 gives intensity 1 after scaling by 0.05; AddFoamParticles clamps any
 			// higher value.
-			this.AddFoamParticles(otherCollider.transform.position, otherCollider.bounds.extents, cm.velocity.magnitude * 0.05f);
+			this.AddFoamParticles(otherCollider.transform.position, otherCollider.bounds.extents, otherRigidbody.velocity.magnitude * 0.05f);
 		}
 	}
 
